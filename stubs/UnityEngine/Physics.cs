@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (not Unity's code): plain 2D physics with boxes and gravity, no rotation.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine {
 
@@ -89,10 +90,11 @@ namespace UnityEngine {
 			}
 			contacts = now;
 			// A body stands on, or stops at, the solid colliders of objects with no body.
+			Collider2D[] solid = all.Where(c => !c.isTrigger && c.transform.root.GetComponentsInChildren<Rigidbody2D>().Length == 0).ToArray();
 			foreach (Rigidbody2D b in bodies) foreach (Collider2D own in b.GetComponents<Collider2D>()) {
 				if (own.isTrigger) continue;
-				foreach (Collider2D other in all) {
-					if (other.isTrigger || other.transform.root.GetComponentsInChildren<Rigidbody2D>().Length > 0 || !Overlap(own, other, out Vector2 push)) continue;
+				foreach (Collider2D other in solid) {
+					if (!Overlap(own, other, out Vector2 push)) continue;
 					b.transform.position += (Vector3)push;
 					if (push.x != 0) b.velocity.x = 0;
 					else b.velocity.y = 0;
