@@ -48,7 +48,7 @@ public static class LevelGame {
 		AudioClip shoot = Clips("shoot")[0], away = Clips("bombsAway")[0];
 
 		GameObject explosion = Make("explosion", 0, 0).Prefab(), splash = Make("splash", 0, 0).Prefab();
-		GameObject point = Make("hundredPoint", 0, 0).Prefab(), boof = Make("Boof", 0, 0).Prefab();
+		GameObject point = Make("hundredPoint", 0, 0).Prefab(), boof = Body(Box(Make("Boof", 0, 0), true)).Prefab();
 		GameObject rocket = Body(Box(Make("rocket", 0, 0, tag: "Bullet"), true), 0).Prefab();
 		rocket.AddComponent<RocketCon>().expLosion = explosion;
 		GameObject bomb = Body(Box(Make("bomb", 0, 0, tag: "boomb"))).Prefab();

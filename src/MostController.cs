@@ -46,7 +46,7 @@ public class MostController : MonoBehaviour {
 			// Direction is BoofPos's world position normalized: (3,4,0) gives (60,80,0).
 			Vector3 boofPos=BoofPos.position.normalized*boofForce;
 			
-			Forces.GetComponent<Rigidbody2D>().AddForce(boofPos);
+			bpS.GetComponent<Rigidbody2D>().AddForce(boofPos);
 
 		}
 	}

@@ -81,6 +81,7 @@ public class MovePlayerCons : MonoBehaviour {
 	}
 	
 	void OnGUI(){
+		bool pressed=false;
 		//left移动按钮
 		//按下左键后实现主角的左移动
 		if(GUI.RepeatButton(new Rect(Screen.width-(Screen.width-80),
@@ -89,7 +90,7 @@ public class MovePlayerCons : MonoBehaviour {
 			// -1.
 			fx=false;
 			rightDires=false;
-			
+			pressed=true;
 			
 			moveright();
 			}
@@ -101,6 +102,7 @@ public class MovePlayerCons : MonoBehaviour {
 		                             Screen.height-145,widthbutton,widthbutton),righture)){
 			fx=true;
 			leftDires=false;
+			pressed=true;
 			moveleft();
 			}
 		
@@ -114,6 +116,7 @@ public class MovePlayerCons : MonoBehaviour {
 				AudioSource.PlayClipAtPoint(jumpClips[i],transform.position);
 				transform.Translate(0,5,0);
 				jump =true;
+				pressed=true;
 			}
 		
 		
@@ -177,10 +180,9 @@ public class MovePlayerCons : MonoBehaviour {
 							AudioSource.PlayClipAtPoint(boombsAways,transform.position);
 								Instantiate(bomb,transform.position,transform.rotation);
 			
-				}else{
-							// This branch runs on every GUI event without a successful bomb drop,
-							// so speed, move, jump and the direction flags are cleared nearly
-							// every pass.
+				}else if(!pressed){
+							// No button pressed in this pass: speed, move, jump and the direction
+							// flags are cleared.
 							anim.SetFloat("speed",0);
 							move=false;
 							leftDires=false;

@@ -33,7 +33,7 @@ public class PlayerControllers : MonoBehaviour {
         // 判断是否在地面上
         grounded = Physics2D.Linecast(transform.position, groundCheck.position, 1 << LayerMask.NameToLayer("Ground"));
         // 地面上 并且 按下跳转键
-        if (Input.GetButton("Jump") && grounded) {
+        if (Input.GetButtonDown("Jump") && grounded) {
             print("跳");
             jump = true;
         }

@@ -25,7 +25,7 @@ public class TimeLit : MonoBehaviour {
 
     void OnGUI() {
         // 游戏结束，时间为0
-        if (time01 < 0) {
+        if (time01 <= 0) {
             Time.timeScale = 0;
             // 显示两个按键
             if (GUI.Button(new Rect(50,40,60,30), "重新挑战")) {

@@ -94,7 +94,7 @@ public class enemyCons : MonoBehaviour {
 	/// Hides every child sprite, then re-shows only the two body parts with their dead sprites.
 	/// </summary>
 	void Death(){
-		
+		dead=true;
 		SpriteRenderer[] spriteRenderers=GetComponentsInChildren<SpriteRenderer>();
 		
 		foreach (SpriteRenderer s in spriteRenderers)
@@ -103,7 +103,7 @@ public class enemyCons : MonoBehaviour {
 			}
 		
 		
-		GetComponent<Rigidbody2D>().constraints=RigidbodyConstraints2D.FreezeRotation;
+		GetComponent<Rigidbody2D>().constraints=RigidbodyConstraints2D.None;
 		GetComponent<Rigidbody2D>().AddTorque(-50f);
 		
 		Collider2D[] cols = GetComponents<Collider2D>();

@@ -228,6 +228,7 @@ public class JobTests {
 		for (int i = 0; i < 5; i++) Engine.Frame(new Vector2(100, 1000));
 		Assert.Equal(-0.5f, player.transform.position.x, 3);
 		Assert.Equal(-1f, player.transform.localScale.x);
+		Assert.Equal(0.2f, player.GetComponent<Animator>().GetFloat("speed"));
 		Engine.Frame(new Vector2(1750, 950));
 		Assert.Equal(11, Bombs);
 		Assert.Equal(1, Count("bomb(Clone)"));
@@ -339,7 +340,8 @@ public class JobTests {
 		Assert.False(boss.GetBool("MostAction"));
 		Get<MostController>("boss").BoofUp();
 		Assert.Equal(5, Engine.objects.Count(o => o.name == "Boof(Clone)" && o.transform.position.x == -21));
-		Assert.True(Get<Rigidbody2D>("boss").velocity.x < -9);
+		Assert.All(Engine.objects.Where(o => o.name == "Boof(Clone)"), o => Assert.Equal(-2f, o.GetComponent<Rigidbody2D>().velocity.x, 1));
+		Assert.Equal(0f, Get<Rigidbody2D>("boss").velocity.x);
 	}
 
 	// 16. Particle layers
