@@ -84,7 +84,6 @@ namespace UnityEngine {
 			return (held.Contains(KeyCode.D) || held.Contains(KeyCode.RightArrow) ? 1f : 0f) - (held.Contains(KeyCode.A) || held.Contains(KeyCode.LeftArrow) ? 1f : 0f);
 		}
 
-		public static bool GetButton (string buttonName) => held.Contains(buttons[buttonName]);
 		public static bool GetButtonDown (string buttonName) => GetKeyDown(buttons[buttonName]);
 		public static bool GetKeyDown (KeyCode key) => held.Contains(key) && !last.Contains(key);
 		public static bool GetKeyUp (KeyCode key) => last.Contains(key) && !held.Contains(key);
