@@ -2,8 +2,8 @@ using UnityEngine;
 
 public class MostController : MonoBehaviour {
 	
-	private float timelnito;
-	private Animator most;
+	private float timer;
+	private Animator anim;
 	
 	public GameObject[] Boof;
 	
@@ -15,20 +15,20 @@ public class MostController : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		most=gameObject.GetComponent<Animator>();
+		anim=gameObject.GetComponent<Animator>();
 	}
 	
 	// Update is called once per frame
 	void Update () {
 		
-	timelnito+=Time.deltaTime;
+	timer+=Time.deltaTime;
 	// Every 10 seconds MostAction is true for one frame only.
-	if(timelnito>=10)
+	if(timer>=10)
 		{
-			most.SetBool("MostAction",true);
-			timelnito=0;
+			anim.SetBool("MostAction",true);
+			timer=0;
 		}else{
-			most.SetBool("MostAction",false);
+			anim.SetBool("MostAction",false);
 			
 		}
 	}
@@ -36,17 +36,15 @@ public class MostController : MonoBehaviour {
 	//魔王发起攻击实现
 	public void BoofUp(){
 		
-		Vector3 bp=BoofPos.position;
-		
 	// Boof must hold five or more prefabs.
 	for(int i=0;i<5;i++)
 		{
-			GameObject bpS=(GameObject)Instantiate(Boof[i],bp,Quaternion.identity);
+			GameObject boof=(GameObject)Instantiate(Boof[i],BoofPos.position,Quaternion.identity);
 			
 			// Direction is BoofPos's world position normalized: (3,4,0) gives (60,80,0).
-			Vector3 boofPos=BoofPos.position.normalized*boofForce;
+			Vector3 force=BoofPos.position.normalized*boofForce;
 			
-			bpS.GetComponent<Rigidbody2D>().AddForce(boofPos);
+			boof.GetComponent<Rigidbody2D>().AddForce(force);
 
 		}
 	}
