@@ -4,9 +4,7 @@ public class ScoreShowd : MonoBehaviour {
     public GameObject guiCopy;
     // Use this for initialization
     void Awake() {
-        Vector3 pos = transform.position;
-        pos = new Vector3(guiCopy.transform.position.x, guiCopy.transform.position.y - 0.005f, guiCopy.transform.position.z - 1);
-        transform.position = pos;
+        transform.position = new Vector3(guiCopy.transform.position.x, guiCopy.transform.position.y - 0.005f, guiCopy.transform.position.z - 1);
     }
 
     // Update is called once per frame

@@ -123,8 +123,7 @@ public class enemyCons : MonoBehaviour {
 		int i=Random.Range(0, dealthClips.Length);
 		
 		AudioSource.PlayClipAtPoint(dealthClips[i],transform.position);
-		Vector3 scorePos;
-		scorePos=transform.position;
+		Vector3 scorePos=transform.position;
 		scorePos.y+=1.5f;
 		
 		//实例化UI
