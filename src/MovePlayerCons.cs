@@ -67,7 +67,7 @@ public class MovePlayerCons : MonoBehaviour {
 		
 		
 		 if(jump){
-			gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(0,0.2f));
+			gameObject.GetComponent<Rigidbody2D>().AddForce(new Vector2(0,jumpForce));
 		}
 	
 	}
@@ -107,8 +107,8 @@ public class MovePlayerCons : MonoBehaviour {
 			}
 		
 		
-		// Jump moves the player 5 units up with Translate; setting jump makes Update add a 0.2
-		// upward force each frame.
+		// Jump moves the player 5 units up with Translate; setting jump makes Update add jumpForce
+		// upward each frame.
 		if(GUI.Button(new Rect(Screen.width-(Screen.width-1314),
 		                       Screen.height-185,widthbutton,widthbutton),jumpure)){
 				anim.SetTrigger("jump");
