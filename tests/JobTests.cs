@@ -40,7 +40,7 @@ public class JobTests {
 	int Score => Get<Scores>("score").score;
 	bool Reloaded => GameObject.Find("Player") != player;
 
-	// 1. Keyboard play
+	// Keyboard play
 	[Fact]
 	public void KeyboardWalksCappedFacesTheWayAndStopsOnRelease () {
 		Run(20, KeyCode.A);
@@ -80,7 +80,7 @@ public class JobTests {
 		Assert.True(Gone(right));
 	}
 
-	// 2. Rockets
+	// Rockets
 	[Fact]
 	public void RocketExplodesOnAnythingButThePlayer () {
 		Rigidbody2D rocket = player.GetComponent<PlayerControllers>().rocket_bl;
@@ -91,7 +91,7 @@ public class JobTests {
 		Assert.Equal(1, Count("explosion(Clone)"));
 	}
 
-	// 3. Enemies
+	// Enemies
 	[Fact]
 	public void EnemyWalksTurnsAtAWallIsHurtByBulletsAndDies () {
 		GameObject enemy = Spawn(Enemies[0], -23, 0.5f);
@@ -135,7 +135,7 @@ public class JobTests {
 		Assert.True(Gone(trapped));
 	}
 
-	// 4. Enemy spawner
+	// Enemy spawner
 	[Fact]
 	public void SpawnerPlaysItsParticlesAndSpawnsAfterTheDelayThenEverySpawnTime () {
 		Run(145);
@@ -147,7 +147,7 @@ public class JobTests {
 		Assert.Equal(2, Engine.objects.Count(o => o.tag == "Enemy"));
 	}
 
-	// 5. Player health
+	// Player health
 	[Fact]
 	public void EnemyTouchCostsTenOncePerRepeatTimeAndAtZeroReloads () {
 		HealthyPlay health = player.GetComponent<HealthyPlay>();
@@ -165,7 +165,7 @@ public class JobTests {
 		Until(() => Reloaded);
 	}
 
-	// 6. Kill zone
+	// Kill zone
 	[Fact]
 	public void KillZoneSplashesOthersAndReloadsForThePlayer () {
 		GameObject enemy = Spawn(Enemies[0], 10, -9.5f);
@@ -178,7 +178,7 @@ public class JobTests {
 		Assert.True(Reloaded);
 	}
 
-	// 7. Bomb stock
+	// Bomb stock
 	[Fact]
 	public void BombStockReadsX12AndTheHudHidesAtZero () {
 		Assert.Equal("X12", Get<GUIText>("bombs").text);
@@ -189,7 +189,7 @@ public class JobTests {
 		Assert.False(Get<GUITexture>("UI_BoombHUD").enabled);
 	}
 
-	// 8. Touch controls
+	// Touch controls
 	[Fact]
 	public void JumpattackSetsTheVelocityBelowTheCeilingOnly () {
 		player.SendMessage("jumpattack");
@@ -222,7 +222,7 @@ public class JobTests {
 		Assert.Equal(1, Count("bomb(Clone)"));
 	}
 
-	// 9. On-screen buttons
+	// On-screen buttons
 	[Fact]
 	public void ButtonsMoveJumpFireAndLayBombsAtTheirSpots () {
 		for (int i = 0; i < 5; i++) Engine.Frame(new Vector2(100, 1000));
@@ -248,7 +248,7 @@ public class JobTests {
 		Assert.Equal(0, Count("bomb(Clone)"));
 	}
 
-	// 10. Jump button
+	// Jump button
 	[Fact]
 	public void JumpmoveTriggersTheJumpAndPushesUp () {
 		player.SendMessage("jumpmove");
@@ -256,7 +256,7 @@ public class JobTests {
 		Assert.Equal(0.01f, Body.velocity.y, 4);
 	}
 
-	// 11. Pickups
+	// Pickups
 	[Fact]
 	public void CrateIsDeliveredLandsIsTakenAndTheNextComes () {
 		pickUpSwa spawner = Get<pickUpSwa>("pickUpswpner");
@@ -287,7 +287,7 @@ public class JobTests {
 		Assert.Equal(12, Bombs);
 	}
 
-	// 12. Score
+	// Score
 	[Fact]
 	public void ScoreTextAndItsShadow () {
 		Get<Scores>("score").score = 250;
@@ -299,7 +299,7 @@ public class JobTests {
 		Assert.Equal(copy.z - 1, shadow.z);
 	}
 
-	// 13. Countdown
+	// Countdown
 	[Fact]
 	public void CountdownShowsTheTimeLeftEachSecond () {
 		Run(51);
@@ -323,7 +323,7 @@ public class JobTests {
 		Assert.True(Application.quitting);
 	}
 
-	// 14. Camera
+	// Camera
 	[Fact]
 	public void CameraFollowsThePlayerAtItsOffset () {
 		Run(10, KeyCode.D);
@@ -331,7 +331,7 @@ public class JobTests {
 		Assert.Equal(new Vector3(at.x, at.y + 2, -10), camera);
 	}
 
-	// 15. Boss
+	// Boss
 	[Fact]
 	public void BossActsOnceEveryTenSecondsAndBoofUpMakesFiveBoofs () {
 		Animator boss = Get<Animator>("boss");
@@ -344,7 +344,7 @@ public class JobTests {
 		Assert.Equal(0f, Get<Rigidbody2D>("boss").velocity.x);
 	}
 
-	// 16. Particle layers
+	// Particle layers
 	[Fact]
 	public void ParticlesGetTheirSortingLayer () {
 		Assert.Equal("Foreground", Get<Renderer>("smoke").sortingLayerName);
