@@ -26,10 +26,8 @@ public class JobTests {
 		Assert.True(done());
 	}
 
-	static GameObject Spawn (UnityEngine.Object prefab, float x, float y) {
-		UnityEngine.Object copy = UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
-		return copy as GameObject ?? ((Component)copy).gameObject;
-	}
+	static GameObject Spawn (GameObject prefab, float x, float y) =>
+		(GameObject)UnityEngine.Object.Instantiate(prefab, new Vector3(x, y, 0), Quaternion.identity);
 
 	static T Get<T> (string name) => GameObject.Find(name).GetComponent<T>();
 	static int Count (string name) => Engine.objects.Count(o => o.name == name);
@@ -83,7 +81,7 @@ public class JobTests {
 	// Rockets
 	[Fact]
 	public void RocketExplodesOnAnythingButThePlayer () {
-		Rigidbody2D rocket = player.GetComponent<PlayerControllers>().rocket_bl;
+		GameObject rocket = player.GetComponent<PlayerControllers>().rocket_bl.gameObject;
 		GameObject onPlayer = Spawn(rocket, 0, 0.5f), onWall = Spawn(rocket, -25, 1);
 		Run(1);
 		Assert.False(Gone(onPlayer));
@@ -99,7 +97,7 @@ public class JobTests {
 		Assert.Equal(-8f, enemy.GetComponent<Rigidbody2D>().velocity.x);
 		Run(10);
 		Assert.Equal(8f, enemy.GetComponent<Rigidbody2D>().velocity.x);
-		Rigidbody2D rocket = player.GetComponent<PlayerControllers>().rocket_bl;
+		GameObject rocket = player.GetComponent<PlayerControllers>().rocket_bl.gameObject;
 		Spawn(rocket, enemy.transform.position.x, 0.5f);
 		Run(1);
 		Assert.Equal(1, enemy.GetComponent<enemyCons>().HP);
@@ -115,7 +113,7 @@ public class JobTests {
 	[Fact]
 	public void Enemy2ShowsItsDamagedSpriteAtOneHP () {
 		GameObject enemy = Spawn(Enemies[1], -10, 0.5f);
-		Spawn(player.GetComponent<PlayerControllers>().rocket_bl, -10, 0.5f);
+		Spawn(player.GetComponent<PlayerControllers>().rocket_bl.gameObject, -10, 0.5f);
 		Run(2);
 		Assert.True(enemy.GetComponent<Animator>().GetBool("hurt2"));
 		Assert.Equal("damaged", enemy.transform.Find("body").GetComponent<SpriteRenderer>().sprite.name);
