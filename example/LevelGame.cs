@@ -124,7 +124,6 @@ public static class LevelGame {
 		MostController most = boss.AddComponent<MostController>();
 		most.Boof = new[] { boof, boof, boof, boof, boof };
 		most.BoofPos = Make("BoofPos", -21, 1.5f, parent: boss.transform).transform;
-		most.Forces = boss;
 	}
 
 	static GameObject Make (string name, float x, float y, float width = 1, float height = 1, string tag = "Untagged", Transform parent = null) {
